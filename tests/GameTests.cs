@@ -1,0 +1,39 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is static, as Unity's is: one test at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Each test plays the example's scene "Rope" with the example's commands.
+public class GameTests
+{
+	StringWriter output = new StringWriter ();
+
+	public GameTests ()
+	{
+		System.Console.SetOut (output);
+		Program.Begin ();
+	}
+
+	// Runs the commands; returns what they printed.
+	string Play (params string[] commands)
+	{
+		output.GetStringBuilder ().Clear ();
+		foreach (var command in commands)
+			Program.Run (command);
+		return output.ToString ();
+	}
+
+	static GameObject Object (string name) { return Program.Objects [name]; }
+
+	[Fact]
+	public void StartHidesTheStartScreenAndBringsTheGameScene ()
+	{
+		Play ("press StartButton", "wait 0.6");
+		Assert.False (Object ("GameStart").activeSelf);
+		Assert.True (Object ("GameScene").activeSelf);
+		Assert.True (Object ("wind1").activeSelf);
+		Assert.True (Object ("scoremap").activeSelf);
+	}
+}
