@@ -232,9 +232,18 @@ namespace UnityEngine
 	{
 	}
 
+	public static class AudioListener
+	{
+		public static float volume = 1;
+	}
+
 	public class AudioSource : Component
 	{
-		public void PlayOneShot (AudioClip clip) { Console.WriteLine (name + " plays " + clip.name); }
+		public void PlayOneShot (AudioClip clip)
+		{
+			if (AudioListener.volume > 0)
+				Console.WriteLine (name + " plays " + clip.name);
+		}
 	}
 
 	public class WaitForSeconds

@@ -36,4 +36,16 @@ public class GameTests
 		Assert.True (Object ("wind1").activeSelf);
 		Assert.True (Object ("scoremap").activeSelf);
 	}
+
+	[Fact]
+	public void SoundTurnsAllSoundOffThenOnAgain ()
+	{
+		string[] startToPlay = { "press StartButton", "wait 0.6", "click", "wait 0.1" };
+		Play ("press Sound");
+		Play (startToPlay);
+		Assert.DoesNotContain (" plays ", Play ("hit Cube", "press ReStart", "wait 0.6"));
+		Play ("press Sound");
+		Play (startToPlay);
+		Assert.Contains ("Hero plays death", Play ("hit Cube"));
+	}
 }

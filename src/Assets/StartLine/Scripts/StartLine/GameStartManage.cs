@@ -59,8 +59,8 @@ public class GameStartManage : MonoBehaviour
 		}
 
 		void Sound_OnClick ()
-		{
-
+		{//sound off, or on again
+				AudioListener.volume = AudioListener.volume == 0 ? 1 : 0;
 		}
 
 		void Share_OnClick ()
