@@ -46,6 +46,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random random = new System.Random ();
+		public static int seed { set { random = new System.Random (value); } }
 		public static int Range (int min, int max) { return random.Next (min, max); }
 		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }
 		public static float RandomRange (float min, float max) { return Range (min, max); }
