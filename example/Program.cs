@@ -134,10 +134,10 @@ public static class Program
 				Engine.Frame ();
 		else if (word.Length == 3 && word [0] == "at" && Number (word [1], out x) && Number (word [2], out y))
 			hero.transform.position = new Vector3 (x, y, 0);
-		else if (word [0] == "press" && target != null && target.GetComponent<tk2dUIItem> () != null) {
+		else if (target != null && word [0] == "press" && target.GetComponent<tk2dUIItem> () != null) {
 			Engine.Frame (true);
 			target.GetComponent<tk2dUIItem> ().Click ();
-		} else if (word [0] == "hit" && target != null) {
+		} else if (target != null && word [0] == "hit") {
 			if (hero.activeSelf && target.activeSelf && target.collider2D != null && target.collider2D.enabled)
 				hero.SendMessage ("OnCollisionEnter2D", new Collision2D (target));
 			else
