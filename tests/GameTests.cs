@@ -145,7 +145,7 @@ public class GameTests
 		bool pushesRight = shown.Contains ("windsprite: sprite 26");
 		Assert.True (pushesRight || shown.Contains ("windsprite: sprite 28"));
 		Play ("wait 1.1", "hit End" + landed, "click");
-		Assert.Equal (pushesRight ? wind / 15 : -wind / 20, Object ("Hero").rigidbody2D.velocity.x);
+		Assert.Equal (pushesRight ? wind / 15f : -wind / 20f, Object ("Hero").rigidbody2D.velocity.x, 4);
 	}
 
 	[Theory]

@@ -344,9 +344,9 @@ public class Hero : MonoBehaviour
 					GameObject.Find ("Head").SendMessage ("Down");
 				}
 				if (ii == 0) {
-					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x + wind / 15, 0);
+					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x + wind / 15f, 0);
 				} else {
-					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x - wind / 20, 0);
+					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x - wind / 20f, 0);
 				}
 			}
 		}
