@@ -39,7 +39,7 @@ public class Hero : MonoBehaviour
 		distanceofheroandcameray = GameObject.Find ("Cube").transform.position.y - GameObject.Find ("tk2dCamera").transform.position.y;
 		rigidbody2D.velocity = new Vector2 (1, 0);
 		GetComponent<tk2dSpriteAnimator> ().Play ("Walk");
-		rigidbody2D.gravityScale = (0);
+		rigidbody2D.gravityScale = 0;
 
 
 		endxx = GameObject.Find ("Head").transform.position.x - GameObject.Find ("End").transform.position.x;
@@ -282,11 +282,8 @@ public class Hero : MonoBehaviour
 			StartCoroutine ("Nubmermove",Nubber.gameObject);
 		}
 		if (distance > 0.66f) {
-			score = score;
 			Nubber.text = "+0";
 			StartCoroutine ("Nubmermove",Nubber.gameObject);
-		} else {
-			score = score;
 		}
 		Debug.Log (score);
 		yield return new WaitForSeconds (1);
@@ -295,7 +292,7 @@ public class Hero : MonoBehaviour
 		rigidbody2D.fixedAngle = true;
 		rigidbody2D.velocity = new Vector2 (1, 0);
 		GetComponent<tk2dSpriteAnimator> ().Play ("Walk");
-		rigidbody2D.gravityScale = (0);
+		rigidbody2D.gravityScale = 0;
 	}
 	
 	IEnumerator Nubmermove(GameObject num)
@@ -353,7 +350,7 @@ public class Hero : MonoBehaviour
 		
 		
 		if (gameObject.transform.position.y < End.transform.position.y || 
-				gameObject.transform.position.y < GameObject.Find ("Cube2").gameObject.transform.position.y - 3) {// out of the screen
+				gameObject.transform.position.y < GameObject.Find ("Cube2").transform.position.y - 3) {// out of the screen
 			Debug.Log ("GameOver!!");
 			rigidbody2D.isKinematic = true;
 			iTween.MoveTo (GameOver, OO.transform.position, 0.7f);
@@ -373,7 +370,6 @@ public class Hero : MonoBehaviour
 		if (rigidbody2D.gravityScale == 1) {
 			Debug.Log ("GameOver!!");
 			iTween.MoveTo (GameOver, OO.transform.position, 0.7f);
-		} else {
 		}
 	}
 }
