@@ -8,14 +8,14 @@ public class Hero : MonoBehaviour
 	public tk2dSprite windsprite;
 	float distanceofheroandcamerax;
 	float distanceofheroandcameray;
-	float xx;
-	float yy;
+	float distanceofcubesx;
+	float distanceofcubesy;
 	bool isswing = false;
-	float endxx;
-	float endyy;
+	float distanceofheadandendx;
+	float distanceofheadandendy;
 	public static int score;
 	int wind;
-	int ii;
+	int winddirection;
 	public GameObject End;
 	public GameObject GameOver;
 	public GameObject OO;
@@ -32,8 +32,8 @@ public class Hero : MonoBehaviour
 	void Start ()
 	{
 		//initial cube location
-		xx = GameObject.Find ("Cube2").transform.position.x - GameObject.Find ("Cube").transform.position.x;
-		yy = GameObject.Find ("Cube").transform.position.y - GameObject.Find ("Cube2").transform.position.y;
+		distanceofcubesx = GameObject.Find ("Cube2").transform.position.x - GameObject.Find ("Cube").transform.position.x;
+		distanceofcubesy = GameObject.Find ("Cube").transform.position.y - GameObject.Find ("Cube2").transform.position.y;
 
 		distanceofheroandcamerax = GameObject.Find ("tk2dCamera").transform.position.x - GameObject.Find ("Cube").transform.position.x;
 		distanceofheroandcameray = GameObject.Find ("Cube").transform.position.y - GameObject.Find ("tk2dCamera").transform.position.y;
@@ -42,10 +42,10 @@ public class Hero : MonoBehaviour
 		rigidbody2D.gravityScale = 0;
 
 
-		endxx = GameObject.Find ("Head").transform.position.x - GameObject.Find ("End").transform.position.x;
-		endyy = GameObject.Find ("Head").transform.position.y - GameObject.Find ("End").transform.position.y;
-		GameObject.Find ("Head1").transform.position = new Vector3 (GameObject.Find ("End1").transform.position.x + endxx, GameObject.Find ("End1").transform.position.y + endyy, GameObject.Find ("End1").transform.position.z);
-		GameObject.Find ("Head2").transform.position = new Vector3 (GameObject.Find ("End2").transform.position.x + endxx, GameObject.Find ("End2").transform.position.y + endyy, GameObject.Find ("End2").transform.position.z);
+		distanceofheadandendx = GameObject.Find ("Head").transform.position.x - GameObject.Find ("End").transform.position.x;
+		distanceofheadandendy = GameObject.Find ("Head").transform.position.y - GameObject.Find ("End").transform.position.y;
+		GameObject.Find ("Head1").transform.position = new Vector3 (GameObject.Find ("End1").transform.position.x + distanceofheadandendx, GameObject.Find ("End1").transform.position.y + distanceofheadandendy, GameObject.Find ("End1").transform.position.z);
+		GameObject.Find ("Head2").transform.position = new Vector3 (GameObject.Find ("End2").transform.position.x + distanceofheadandendx, GameObject.Find ("End2").transform.position.y + distanceofheadandendy, GameObject.Find ("End2").transform.position.z);
 
 		FindObjectOfType<GameSceneManage> ().Score.text = "0000";//reset score
 		score = 0;
@@ -95,9 +95,9 @@ public class Hero : MonoBehaviour
 			Cube2 (GameObject.Find ("Cube1"));
 			
 			isswing = false;
-			Vector3 aaa = new Vector3 ((GameObject.Find ("Cube1").transform.position.x + distanceofheroandcamerax), 
+			Vector3 cameraposition = new Vector3 ((GameObject.Find ("Cube1").transform.position.x + distanceofheroandcamerax), 
 			                           (GameObject.Find ("Cube1").transform.position.y - distanceofheroandcameray), -10);
-			iTween.MoveTo (GameObject.Find ("tk2dCamera"), iTween.Hash ("position", aaa));
+			iTween.MoveTo (GameObject.Find ("tk2dCamera"), iTween.Hash ("position", cameraposition));
 			
 			GameObject.Find ("tk2dCamera").transform.parent = GameObject.Find ("App").transform;
 			
@@ -128,9 +128,9 @@ public class Hero : MonoBehaviour
 			
 			isswing = false;
 			GameObject.Find ("tk2dCamera").transform.parent = GameObject.Find ("App").transform;
-			Vector3 aaa = new Vector3 ((GameObject.Find ("Cube2").transform.position.x + distanceofheroandcamerax), 
+			Vector3 cameraposition = new Vector3 ((GameObject.Find ("Cube2").transform.position.x + distanceofheroandcamerax), 
 			                           (GameObject.Find ("Cube2").transform.position.y - distanceofheroandcameray), -10);
-			iTween.MoveTo (GameObject.Find ("tk2dCamera"), iTween.Hash ("position", aaa));
+			iTween.MoveTo (GameObject.Find ("tk2dCamera"), iTween.Hash ("position", cameraposition));
 			
 			GameObject.Find ("tk2dCamera").transform.parent = GameObject.Find ("App").transform;
 			
@@ -150,7 +150,7 @@ public class Hero : MonoBehaviour
 			rigidbody2D.fixedAngle = true;
 			rigidbody2D.velocity = new Vector2 (0, 0);
 			rigidbody2D.gravityScale = 1;
-			StartCoroutine ("gamerover");
+			StartCoroutine ("gameover");
 		}
 		
 		if (coll.gameObject.tag == "cube1" || coll.gameObject.tag == "cube2") {
@@ -158,50 +158,50 @@ public class Hero : MonoBehaviour
 		}
 	}
 
-	IEnumerator gamerover(){
+	IEnumerator gameover(){
 		yield return new WaitForSeconds(.4f);
 		iTween.MoveTo(GameOver,OO.transform.position,.7f);
 		
 	}
 	
-	void Cube1 (GameObject gg)
+	void Cube1 (GameObject cube)
 	{//New obstacle
-		GameObject.Find ("End1").transform.position = new Vector3 ((GameObject.Find ("Head1").transform.position.x - endxx), 
-		                                                           (GameObject.Find ("Head1").transform.position.y - endyy), 
+		GameObject.Find ("End1").transform.position = new Vector3 ((GameObject.Find ("Head1").transform.position.x - distanceofheadandendx), 
+		                                                           (GameObject.Find ("Head1").transform.position.y - distanceofheadandendy), 
 		                                                           GameObject.Find ("End1").transform.position.z);
 		GameObject.Find ("End1").collider2D.enabled = false;
 		
 		
 		Destroy (GameObject.Find ("Cube1").GetComponent<BoxCollider2D> ());
-		GameObject.Find ("Cube1").transform.position = new Vector3 (gg.transform.position.x + xx, gg.transform.position.y - yy, gg.transform.position.z);
-		float gray;
+		GameObject.Find ("Cube1").transform.position = new Vector3 (cube.transform.position.x + distanceofcubesx, cube.transform.position.y - distanceofcubesy, cube.transform.position.z);
+		float width;
 		if (score <= 4000) {
 			
-			gray = Random.RandomRange (0.7f, 1.4f);
-			ii = Random.Range (0, 2);
+			width = Random.RandomRange (0.7f, 1.4f);
+			winddirection = Random.Range (0, 2);
 			wind = Random.Range (10, 20);
 		} else if (score > 4000 && score <= 9000) {
-			ii = Random.Range (0, 2);
-			gray = Random.RandomRange (0.5f, 1.2f);
+			winddirection = Random.Range (0, 2);
+			width = Random.RandomRange (0.5f, 1.2f);
 			wind = Random.Range (15, 60);
 		} else {
-			ii = Random.Range (0, 2);
-			gray = Random.RandomRange (0.3f, 0.7f);
+			winddirection = Random.Range (0, 2);
+			width = Random.RandomRange (0.3f, 0.7f);
 			wind = Random.Range (15, 60);
 		}
 		
 		
 		
-		GameObject.Find ("Cube1").transform.localScale = new Vector3 (gray, 1, 1);
-		GameObject.Find ("Head1").transform.position = new Vector3 (GameObject.Find ("End1").transform.position.x + endxx,
-		                                                            GameObject.Find ("End1").transform.position.y + endyy, GameObject.Find ("Head1").transform.position.z);
+		GameObject.Find ("Cube1").transform.localScale = new Vector3 (width, 1, 1);
+		GameObject.Find ("Head1").transform.position = new Vector3 (GameObject.Find ("End1").transform.position.x + distanceofheadandendx,
+		                                                            GameObject.Find ("End1").transform.position.y + distanceofheadandendy, GameObject.Find ("Head1").transform.position.z);
 		
-		BoxCollider2D collidersss = GameObject.Find ("Cube1").AddComponent<BoxCollider2D> ();
-		collidersss.sharedMaterial = new PhysicsMaterial2D ("cube");
-		collidersss.size = new Vector2 (collidersss.size.x, 7.873137f);
+		BoxCollider2D boxcollider = GameObject.Find ("Cube1").AddComponent<BoxCollider2D> ();
+		boxcollider.sharedMaterial = new PhysicsMaterial2D ("cube");
+		boxcollider.size = new Vector2 (boxcollider.size.x, 7.873137f);
 		GameObject.Find ("cube1").collider2D.enabled = true;
 		
-		if (ii == 0) {
+		if (winddirection == 0) {
 			windsprite.SetSprite (26);
 		} else {
 			windsprite.SetSprite (28);
@@ -209,47 +209,47 @@ public class Hero : MonoBehaviour
 		windpoint.text = string.Empty + wind;
 	}
 	
-	void Cube2 (GameObject gg)
+	void Cube2 (GameObject cube)
 	{//again...
-		GameObject.Find ("End2").transform.position = new Vector3 ((GameObject.Find ("Head2").transform.position.x - endxx), 
-		                                                           (GameObject.Find ("Head2").transform.position.y - endyy),
+		GameObject.Find ("End2").transform.position = new Vector3 ((GameObject.Find ("Head2").transform.position.x - distanceofheadandendx), 
+		                                                           (GameObject.Find ("Head2").transform.position.y - distanceofheadandendy),
 		                                                           GameObject.Find ("End2").transform.position.z);
 		GameObject.Find ("End2").collider2D.enabled = false;
 		
 		Destroy (GameObject.Find ("Cube2").GetComponent<BoxCollider2D> ());
-		GameObject.Find ("Cube2").transform.position = new Vector3 (gg.transform.position.x + xx, gg.transform.position.y - yy, gg.transform.position.z);
-		float gray;
+		GameObject.Find ("Cube2").transform.position = new Vector3 (cube.transform.position.x + distanceofcubesx, cube.transform.position.y - distanceofcubesy, cube.transform.position.z);
+		float width;
 		if (score <= 4000) {
-			ii = Random.Range (0, 2);
-			gray = Random.RandomRange (0.7f, 1.4f);
+			winddirection = Random.Range (0, 2);
+			width = Random.RandomRange (0.7f, 1.4f);
 			wind = Random.Range (10, 20);
 		} else if (score > 4000 && score <= 9000) {
-			ii = Random.Range (0, 2);
-			gray = Random.RandomRange (0.5f, 1.2f);
+			winddirection = Random.Range (0, 2);
+			width = Random.RandomRange (0.5f, 1.2f);
 			wind = Random.Range (15, 30);
 		} else if (score > 9000) {
-			ii = Random.Range (0, 2);
-			gray = Random.RandomRange (0.3f, 0.7f);
+			winddirection = Random.Range (0, 2);
+			width = Random.RandomRange (0.3f, 0.7f);
 			wind = Random.Range (35, 50);
 		} else {
-			ii = Random.Range (0, 2);
-			gray = Random.RandomRange (0.3f, 0.7f);
+			winddirection = Random.Range (0, 2);
+			width = Random.RandomRange (0.3f, 0.7f);
 			wind = Random.Range (35, 50);
 		}
 		
 		
-		GameObject.Find ("Cube2").transform.localScale = new Vector3 (gray, 1, 1);
-		GameObject.Find ("Head2").transform.position = new Vector3 (GameObject.Find ("End2").transform.position.x + endxx,
-		                                                            GameObject.Find ("End2").transform.position.y + endyy, GameObject.Find ("Head2").transform.position.z);
+		GameObject.Find ("Cube2").transform.localScale = new Vector3 (width, 1, 1);
+		GameObject.Find ("Head2").transform.position = new Vector3 (GameObject.Find ("End2").transform.position.x + distanceofheadandendx,
+		                                                            GameObject.Find ("End2").transform.position.y + distanceofheadandendy, GameObject.Find ("Head2").transform.position.z);
 		
 		
 		
-		BoxCollider2D collidersss = GameObject.Find ("Cube2").AddComponent<BoxCollider2D> ();
-		collidersss.sharedMaterial = new PhysicsMaterial2D ("cube");
-		collidersss.size = new Vector2 (collidersss.size.x, 7.873137f);
+		BoxCollider2D boxcollider = GameObject.Find ("Cube2").AddComponent<BoxCollider2D> ();
+		boxcollider.sharedMaterial = new PhysicsMaterial2D ("cube");
+		boxcollider.size = new Vector2 (boxcollider.size.x, 7.873137f);
 		GameObject.Find ("cube2").collider2D.enabled = true;
 		
-		if (ii == 0) {
+		if (winddirection == 0) {
 			
 			windsprite.SetSprite (26);
 		} else {
@@ -262,28 +262,26 @@ public class Hero : MonoBehaviour
 	{
 		rigidbody2D.velocity = new Vector2 (0, 0);
 		Debug.Log (anchor.name);
-		float hero = transform.position.x;
-		float anchorxx = anchor.transform.position.x;
-		float distance = Mathf.Abs (hero - anchorxx);
+		float distance = Mathf.Abs (transform.position.x - anchor.transform.position.x);
 		Debug.Log (distance);
 		if (distance <= 0.06f) {
 			score += 1000;
 			Nubber.text = "+1000";
-			StartCoroutine ("Nubmermove",Nubber.gameObject);
+			StartCoroutine ("Numbermove",Nubber.gameObject);
 		}
 		if (distance > 0.06f && distance <= 0.277f) {
 			score += 500;
 			Nubber.text = "+500";
-			StartCoroutine ("Nubmermove",Nubber.gameObject);
+			StartCoroutine ("Numbermove",Nubber.gameObject);
 		}
 		if (distance > 0.277f && distance <= 0.66f) {
 			score += 100;
 			Nubber.text = "+100";
-			StartCoroutine ("Nubmermove",Nubber.gameObject);
+			StartCoroutine ("Numbermove",Nubber.gameObject);
 		}
 		if (distance > 0.66f) {
 			Nubber.text = "+0";
-			StartCoroutine ("Nubmermove",Nubber.gameObject);
+			StartCoroutine ("Numbermove",Nubber.gameObject);
 		}
 		Debug.Log (score);
 		yield return new WaitForSeconds (1);
@@ -295,7 +293,7 @@ public class Hero : MonoBehaviour
 		rigidbody2D.gravityScale = 0;
 	}
 	
-	IEnumerator Nubmermove(GameObject num)
+	IEnumerator Numbermove(GameObject num)
 	{
 		iTween.MoveTo (num, iTween.Hash ("position", new Vector3 (transform.position.x, num.transform.position.y + 0.6f, transform.position.z), "time", 0.7f));
 		iTween.FadeTo (num, 0, 0.7f);
@@ -340,7 +338,7 @@ public class Hero : MonoBehaviour
 					GameObject.Find ("End").transform.parent = GameObject.Find ("Cube").transform;
 					GameObject.Find ("Head").SendMessage ("Down");
 				}
-				if (ii == 0) {
+				if (winddirection == 0) {
 					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x + wind / 15f, 0);
 				} else {
 					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x - wind / 20f, 0);
