@@ -2,32 +2,32 @@ using UnityEngine;
 
 public class Line : MonoBehaviour
 {
-		LineRenderer linerendrere;
+		LineRenderer linerenderer;
 		int index;//rope node mun
 		int LengthOfLineRenderer;//rope node mun
 		public GameObject end;//end of rope
-		DistanceJoint2D hingejoint2d;
+		DistanceJoint2D distancejoint2d;
 	// Use this for initialization
 	void Start ()
 		{
-				hingejoint2d = GetComponent<DistanceJoint2D> ();
-				linerendrere = GetComponent<LineRenderer> ();
-				linerendrere.SetWidth (0.05f, 0.05f);
-				linerendrere.SetVertexCount (2);
+				distancejoint2d = GetComponent<DistanceJoint2D> ();
+				linerenderer = GetComponent<LineRenderer> ();
+				linerenderer.SetWidth (0.05f, 0.05f);
+				linerenderer.SetVertexCount (2);
 		
 		}
-	public void Swing(GameObject coll){
-				hingejoint2d.connectedBody = coll.rigidbody2D;
-				hingejoint2d.distance = Vector2.Distance (transform.position, GameObject.Find ("Hero").transform.position);
+	public void Swing(GameObject hero){
+				distancejoint2d.connectedBody = hero.rigidbody2D;
+				distancejoint2d.distance = Vector2.Distance (transform.position, GameObject.Find ("Hero").transform.position);
 		
 	}
 	public void Down(){
-		hingejoint2d.connectedBody =null;
+		distancejoint2d.connectedBody =null;
 	}
 	// Update is called once per frame
 	void Update ()
 		{
-				linerendrere.SetPosition (0, transform.position);
-				linerendrere.SetPosition (1, end.transform.position);
+				linerenderer.SetPosition (0, transform.position);
+				linerenderer.SetPosition (1, end.transform.position);
 		}
 }
