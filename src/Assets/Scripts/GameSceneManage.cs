@@ -6,11 +6,11 @@ public class GameSceneManage : MonoBehaviour
 		public GameObject help;
 		public GameObject hero;
 		
-		Vector3 nn;
+		Vector3 helpposition;
 	void Awake(){
 		Score.text = "0000";
 		hero.SetActive(false);
-		nn=help.transform.position;
+		helpposition=help.transform.position;
 	}
 	// Update is called once per frame
 	void Update ()
@@ -18,7 +18,7 @@ public class GameSceneManage : MonoBehaviour
 				Score.text = string.Empty + Hero.score;
 			if (Input.GetMouseButtonDown(0))
 			{
-				iTween.MoveTo(help,new Vector3(nn.x,nn.y+15,nn.z),0.6f);
+				iTween.MoveTo(help,new Vector3(helpposition.x,helpposition.y+15,helpposition.z),0.6f);
 				hero.SetActive(true);
 			}
 		}

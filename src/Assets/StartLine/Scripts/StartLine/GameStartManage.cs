@@ -14,8 +14,8 @@ public class GameStartManage : MonoBehaviour
 		public GameObject wind1;
 		public GameObject scoremap;
 		public GameObject hhhelp;
-		Vector3 startbutton;
-		Vector3 helpstation;
+		Vector3 startbuttonposition;
+		Vector3 helpposition;
 		void Start ()
 		{
 			
@@ -25,8 +25,8 @@ public class GameStartManage : MonoBehaviour
 				iTween.Init (StartButton.gameObject);
 				iTween.FadeTo (Baffle, 0f, 0f);
 				Baffle.SetActive (true);
-				startbutton = StartButton.transform.position;
-				helpstation=hhhelp.transform.position;
+				startbuttonposition = StartButton.transform.position;
+				helpposition=hhhelp.transform.position;
 				StartCoroutine ("StartButtonMove");
 				StartCoroutine ("TitleShow");
 
@@ -75,7 +75,7 @@ public class GameStartManage : MonoBehaviour
 		}
 		void help_OnClick ()
 		{//show our game's instructions
-				iTween.MoveTo(hhhelp,iTween.Hash("position",new Vector3(startbutton.x,startbutton.y-1,startbutton.z),"speed",10f));
+				iTween.MoveTo(hhhelp,iTween.Hash("position",new Vector3(startbuttonposition.x,startbuttonposition.y-1,startbuttonposition.z),"speed",10f));
 		}
 		IEnumerator changetogame ()
 		{	
@@ -107,16 +107,16 @@ public class GameStartManage : MonoBehaviour
 		{//move the start button's  up and down
 				yield return new WaitForSeconds (0.2f);
 				while (true) {
-						iTween.MoveTo (StartButton.gameObject, iTween.Hash ("position", new Vector3 (startbutton.x, startbutton.y - 0.2f, startbutton.z), "speed", 0.03f));
+						iTween.MoveTo (StartButton.gameObject, iTween.Hash ("position", new Vector3 (startbuttonposition.x, startbuttonposition.y - 0.2f, startbuttonposition.z), "speed", 0.03f));
 						yield return new WaitForSeconds (1f);
-						iTween.MoveTo (StartButton.gameObject, iTween.Hash ("position", new Vector3 (startbutton.x, startbutton.y, startbutton.z), "speed", 0.03f));
+						iTween.MoveTo (StartButton.gameObject, iTween.Hash ("position", new Vector3 (startbuttonposition.x, startbuttonposition.y, startbuttonposition.z), "speed", 0.03f));
 						yield return new WaitForSeconds (1f);
 				}
 		}
 		void Update(){
 			if (Input.GetMouseButtonDown(0))
 			{
-				iTween.MoveTo(hhhelp,iTween.Hash("position",helpstation,"speed",10f));
+				iTween.MoveTo(hhhelp,iTween.Hash("position",helpposition,"speed",10f));
 			}
 		}
 }
