@@ -73,13 +73,13 @@ public class GameOverManager : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 		{
-				Score.text = string.Empty + Hero.score;
+				Score.text = Hero.score.ToString ();
 
 				if (CYVETOPrefs.GetInt ("Highest") < Hero.score) {
 						CYVETOPrefs.SetInt ("Highest",	Hero.score);
 
 				}
 				
-				HighScore.text = string.Empty + CYVETOPrefs.GetInt ("Highest");
+				HighScore.text = CYVETOPrefs.GetInt ("Highest").ToString ();
 		}
 }

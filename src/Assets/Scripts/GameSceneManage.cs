@@ -15,7 +15,7 @@ public class GameSceneManage : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 		{
-				Score.text = string.Empty + Hero.score;
+				Score.text = Hero.score.ToString ();
 			if (Input.GetMouseButtonDown(0))
 			{
 				iTween.MoveTo(help,new Vector3(helpposition.x,helpposition.y+15,helpposition.z),0.6f);

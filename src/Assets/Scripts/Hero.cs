@@ -206,7 +206,7 @@ public class Hero : MonoBehaviour
 		} else {
 			windsprite.SetSprite (28);
 		}
-		windpoint.text = string.Empty + wind;
+		windpoint.text = wind.ToString ();
 	}
 	
 	void Cube2 (GameObject cube)
@@ -255,7 +255,7 @@ public class Hero : MonoBehaviour
 		} else {
 			windsprite.SetSprite (28);
 		}
-		windpoint.text = string.Empty + wind;
+		windpoint.text = wind.ToString ();
 	}
 	
 	IEnumerator Distance (GameObject anchor)
