@@ -36,7 +36,7 @@ public class GameStartManage : MonoBehaviour
 		void OnEnable ()
 		{
 				StartButton.OnClick += StartButton_OnClick;
-				this.Sound.OnClick += Sound_OnClick;
+				Sound.OnClick += Sound_OnClick;
 				Share.OnClick += Share_OnClick;
 				fankui.OnClick += fankui_OnClick;
 				help.OnClick += help_OnClick;
@@ -47,7 +47,7 @@ public class GameStartManage : MonoBehaviour
 		{
 
 				StartButton.OnClick -= StartButton_OnClick;
-				this.Sound.OnClick -= Sound_OnClick;
+				Sound.OnClick -= Sound_OnClick;
 				Share.OnClick -= Share_OnClick;
 				fankui.OnClick -= fankui_OnClick;
 				help.OnClick -= help_OnClick;
